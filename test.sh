@@ -27,7 +27,7 @@ check details "$(get /User/Details/3)" '>Tomas<' '>Brandt<' '>tomas.brandt@corp.
 check "details of no user" "$(get /User/Details/99)" '<dd></dd>' ' 200$'
 check "search cl" "$(get /User/SearchUsers?searchString=cl)" '^\[{"UserId":2,[^}]*}\] 200$'
 check "search EXAMPLE" "$(get /User/SearchUsers?searchString=EXAMPLE)" '"UserId":1,' '"UserId":2,' '"UserId":3,'
-check "search without text" "$(get /User/SearchUsers)" ' 500$'
+check "search without text" "$(get /User/SearchUsers)" '"UserId":1,' '"UserId":2,' '"UserId":3,' ' 200$'
 
 kill $site; wait $site
 echo "$pass passed, $fail failed"
